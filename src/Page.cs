@@ -1,0 +1,8 @@
+/// <summary>
+/// Names two page states, PLAY and PAUSE.
+/// </summary>
+public enum Page 
+{
+	PLAY,
+	PAUSE
+}
