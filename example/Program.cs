@@ -15,65 +15,65 @@ public static class Program
 		Engine.LoadScene("MainMenu");
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
+			Command(line);
+	}
+
+	public static void Command(string line)
+	{
+		var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return;
+		var numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f).ToArray();
+		switch (words[0])
 		{
-			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0)
-				continue;
-			var numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f).ToArray();
-			switch (words[0])
+		case "press":
+			Input.mousePosition = new Vector3(numbers[0], numbers[1], 0f);
+			Input.mouseHeld = true;
+			Engine.Frame(FrameTime);
+			break;
+		case "move":
+			var from = Input.mousePosition;
+			for (int i = 1; i <= 10; i++)
 			{
-			case "press":
-				Input.mousePosition = new Vector3(numbers[0], numbers[1], 0f);
-				Input.mouseHeld = true;
+				Input.mousePosition = new Vector3(from.x + (numbers[0] - from.x) * i / 10f, from.y + (numbers[1] - from.y) * i / 10f, 0f);
 				Engine.Frame(FrameTime);
-				break;
-			case "move":
-				var from = Input.mousePosition;
-				for (int i = 1; i <= 10; i++)
-				{
-					Input.mousePosition = new Vector3(from.x + (numbers[0] - from.x) * i / 10f, from.y + (numbers[1] - from.y) * i / 10f, 0f);
-					Engine.Frame(FrameTime);
-				}
-				break;
-			case "release":
-				Input.mouseHeld = false;
-				Engine.Frame(FrameTime);
-				break;
-			case "tap":
-				Input.mousePosition = new Vector3(numbers[0], numbers[1], 0f);
-				Input.mouseHeld = true;
-				Engine.Frame(FrameTime);
-				Input.mouseHeld = false;
-				Engine.Frame(FrameTime);
-				break;
-			case "key":
-				var key = Enum.Parse<KeyCode>(words[1], true);
-				Input.keysHeld.Add(key);
-				Engine.Frame(FrameTime);
-				Input.keysHeld.Remove(key);
-				Engine.Frame(FrameTime);
-				break;
-			case "wait":
-				for (float t = 0f; t < numbers[0] && !Engine.quit; t += FrameTime)
-					Engine.Frame(FrameTime);
-				break;
-			case "background":
-				Engine.SendToAll("OnApplicationPause", true);
-				break;
-			case "foreground":
-				Engine.SendToAll("OnApplicationPause", false);
-				break;
-			case "screen":
-				Screen.width = (int)numbers[0];
-				Screen.height = (int)numbers[1];
-				break;
-			case "look":
-				Look();
-				break;
-			default:
-				Console.WriteLine("commands: press X Y, move X Y, release, tap X Y, key K, wait S, background, foreground, screen W H, look");
-				break;
 			}
+			break;
+		case "release":
+			Input.mouseHeld = false;
+			Engine.Frame(FrameTime);
+			break;
+		case "tap":
+			Command("press " + words[1] + " " + words[2]);
+			Command("release");
+			break;
+		case "key":
+			var key = Enum.Parse<KeyCode>(words[1], true);
+			Input.keysHeld.Add(key);
+			Engine.Frame(FrameTime);
+			Input.keysHeld.Remove(key);
+			Engine.Frame(FrameTime);
+			break;
+		case "wait":
+			for (float t = 0f; t < numbers[0] && !Engine.quit; t += FrameTime)
+				Engine.Frame(FrameTime);
+			break;
+		case "background":
+			Engine.SendToAll("OnApplicationPause", true);
+			break;
+		case "foreground":
+			Engine.SendToAll("OnApplicationPause", false);
+			break;
+		case "screen":
+			Screen.width = (int)numbers[0];
+			Screen.height = (int)numbers[1];
+			break;
+		case "look":
+			Look();
+			break;
+		default:
+			Console.WriteLine("commands: press X Y, move X Y, release, tap X Y, key K, wait S, background, foreground, screen W H, look");
+			break;
 		}
 	}
 

@@ -101,6 +101,10 @@ public class HudManagaer : MonoBehaviour {
                 currentPage = Page.PLAY;
                 break;
             }
+            shouldDisplaySidebar = true;
+            if (shouldDisplaySidebar && menuStopFlag) {
+                shouldDisplaySidebar = false;
+            }
         }
     }
 

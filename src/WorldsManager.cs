@@ -31,7 +31,7 @@ public class WorldsManager : MonoBehaviour
 
 		medals = 0;
 		//count how many medals the user has in total
-		for (int i = 0; i < 30; i++) if (PlayerPrefs.GetInt("MedalForLevel_" + i) != 0) medals++;
+		for (int i = 1; i <= 30; i++) if (PlayerPrefs.GetInt("MedalForLevel_" + i) != 0) medals++;
 		print("We have "+medals+" medal(s) in total.");
 
 		//set the locks for every world

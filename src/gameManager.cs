@@ -659,10 +659,9 @@ public class MedalCounter : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		{
-			int i = 0;
-			// Counts medal keys 0 to 29. A medal stored by setMedal for a level numbered 30 or
-			// higher is never counted.
-			for (int levelCount = 30; i < levelCount; i++)
+			int i = 1;
+			// Counts medal keys 1 to 30, one for each level.
+			for (int levelCount = 30; i <= levelCount; i++)
 			{
 				if (UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("MedalForLevel_", i)) != 0)
 				{
