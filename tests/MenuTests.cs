@@ -63,5 +63,4 @@ public class MenuTests
 		Assert.Equal("00 : 00 : 03", Play.Text("PlayTime"));
 		Assert.InRange(PlayerPrefs.GetFloat("totalGameTimePassed"), 3f, 4f);
 	}
-
 }
