@@ -61,8 +61,11 @@ public class LevelTests
 		Assert.Contains("Won Medal :D", Play.Log);
 		Assert.Equal(180f, Play.Find("medal").transform.localRotation.eulerAngles.y);
 		Assert.Equal("boom", Play.Find("WinPlane").GetComponent<AudioSource>().clip.name);
-		Assert.NotNull(Play.Find("MedalParticles(Clone)"));
+		var particles = Play.Find("MedalParticles(Clone)");
+		Assert.NotNull(particles);
 		Assert.False(Play.Find("Sidebar").activeSelf);
+		Play.Wait(5f);
+		Assert.False(particles);
 	}
 
 	[Fact]
@@ -85,6 +88,8 @@ public class LevelTests
 		Level(5);
 		Play.PlaceBomb(6f, 4f);
 		Play.Tap(8f, -3.8f);
+		Play.Wait(0.05f);
+		Assert.Equal("alarmed", Play.Find("Goodguy").GetComponent<Renderer>().material.mainTexture.name);
 		Play.Wait(4f);
 		Assert.Contains("You killed a goodguy. GAME OVER...", Play.Log);
 		Assert.Equal("Oh no! A brainless has slipped!", Play.Text("loseText"));
