@@ -246,7 +246,7 @@ public static class Scenes
 	static GameObject Creature(string name, int tileX, int tileY)
 	{
 		var creature = Prefab(name);
-		creature.AddComponent<Renderer>();
+		creature.AddComponent<Renderer>().material.mainTexture = Tex(name);
 		creature.AddComponent<Collider>();
 		var animator = creature.AddComponent<NPCAnimator>();
 		animator.tileX = tileX;

@@ -155,7 +155,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && (a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null) && a.Overlaps(b))
+					if ((a.isTrigger || b.isTrigger) && a.Overlaps(b))
 						now.Add((a, b));
 				}
 			foreach (var (a, b) in now.Where(pair => !touching.Contains(pair)).ToArray())

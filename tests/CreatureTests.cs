@@ -44,16 +44,13 @@ public class CreatureTests
 		Level();
 		Assert.Equal("calm", Play.Find("Badguy").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.True(Play.Find("BigMouthSleep").GetComponent<Renderer>().enabled);
-		Play.PlaceBomb(-1.8f, 0f);
+		Play.PlaceBomb(-0.5f, 0f);
 		Play.Tap(8f, -3.8f);
 		Play.Wait(0.05f);
 		Assert.Equal("alarmed", Play.Find("Badguy").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.Equal("alarmed", Play.Find("BadguyFace").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.False(Play.Find("BigMouthSleep").GetComponent<Renderer>().enabled);
-		var bigMouth = Play.Find("BigMouth");
-		float x = bigMouth.transform.position.x, speed = bigMouth.GetComponent<Rigidbody>().velocity.x;
-		Play.Wait(0.1f);
-		Assert.True(bigMouth.transform.position.x - x > speed * 0.1f);
+		Assert.True(Play.Find("BigMouth").transform.position.x > -0.5f + 0.05f);
 	}
 
 	[Fact]

@@ -276,6 +276,7 @@ public class LevelTests
 			Level(level);
 			var creature = AwaitCreature();
 			Assert.Equal("NPC-" + kind, creature.name);
+			Assert.Equal(kind, creature.GetComponent<Renderer>().material.mainTexture.name);
 			Play.Tap(creature.transform.position.x, creature.transform.position.z);
 			Assert.NotNull(Play.Find(kind + "Explosion(Clone)"));
 		}

@@ -34,6 +34,8 @@ public class MenuTests
 		Play.Wait(0.2f);
 		Assert.NotEqual(x, crow.transform.position.x);
 		Assert.NotEqual(offset, crow.GetComponent<Renderer>().material.mainTextureOffset);
+		Play.Wait(1.8f);
+		Assert.Equal(2, Engine.Objects.Count(g => g.name == "NPC-Crow"));
 		Play.Wait(45f);
 		Assert.False(crow);
 

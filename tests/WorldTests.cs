@@ -101,6 +101,7 @@ public class WorldTests
 	{
 		Medals();
 		Play.Load("WorldSelection");
+		Play.Wait(0.3f);
 		Play.Tap(0f, 0f);
 		Play.Wait(1f);
 		Assert.Equal("WorldSelection", Application.loadedLevelName);
