@@ -14,8 +14,6 @@ namespace UnityEngine
 		}
 
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
 	}
 
 	public struct Vector3
@@ -51,8 +49,6 @@ namespace UnityEngine
 			get => angles;
 			set => angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z));
 		}
-
-		public static Quaternion identity => default;
 
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
 
