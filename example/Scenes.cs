@@ -145,15 +145,15 @@ public static class Scenes
 		water.tag = "waterLevel";
 		water.GetComponent<Collider>().isTrigger = true;
 		water.AddComponent<WaterLevel>().waterSplash = splash;
-		var calm = new[] { Tex("calm"), Tex("alarmed") };
+		var attitudes = new[] { Tex("calm"), Tex("alarmed") };
 
 		var badguy = Body("Badguy", -3f, 0f, "monster");
 		var badguyAI = Monster(badguy, splash);
-		badguy.AddComponent<ScareTextureManager>().attitudeTextures = calm;
+		badguy.AddComponent<ScareTextureManager>().attitudeTextures = attitudes;
 		badguyAI.pechSfxObj = Sfx("PechSfx", 0);
 		var face = Make("BadguyFace", 0f, 0.6f, 0f, badguy.transform);
 		face.AddComponent<Renderer>();
-		face.AddComponent<BreathAnimation>().attitudeTextures = calm;
+		face.AddComponent<BreathAnimation>().attitudeTextures = attitudes;
 		var follower = Make("BadguyShadow", 0f, 0f, 0f).AddComponent<FollowParent>();
 		follower.gameObject.AddComponent<Renderer>();
 		follower.targetToFollow = badguy;
@@ -189,7 +189,7 @@ public static class Scenes
 		var goodguy = Body("Goodguy", 6f, 2.5f, "goodguy");
 		var goodguyAI = goodguy.AddComponent<GoodguyAI>();
 		goodguyAI.startSleep = true;
-		goodguyAI.attitudeTextures = calm;
+		goodguyAI.attitudeTextures = attitudes;
 		goodguyAI.deathSfxObj = Sfx("DeathSfx", 2);
 		goodguyAI.waterSplash = splash;
 		var eyes = Make("GoodguyEyes", 0f, 0.6f, 0.2f, goodguy.transform);
