@@ -4,18 +4,10 @@ using Xunit;
 
 public class CreatureTests
 {
-	static void Level()
-	{
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetFloat("totalGameTimePassed", 0f);
-		Play.Load("level_2");
-		Play.Wait(0.1f);
-	}
-
 	[Fact]
 	public void CreaturesPatrolFloatBreatheAndStandStill()
 	{
-		Level();
+		Play.Level(2);
 		var patroller = Play.Find("Patroller").transform;
 		var gas = Play.Find("GasMonster").transform;
 		var crate = Play.Find("TntCrate").transform;
@@ -41,11 +33,11 @@ public class CreatureTests
 	[Fact]
 	public void HitCreaturesWakeAndLookAlarmed()
 	{
-		Level();
+		Play.Level(2);
 		Assert.Equal("calm", Play.Find("Badguy").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.True(Play.Find("BigMouthSleep").GetComponent<Renderer>().enabled);
 		Play.PlaceBomb(-0.5f, 0f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(0.05f);
 		Assert.Equal("alarmed", Play.Find("Badguy").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.Equal("alarmed", Play.Find("BadguyFace").GetComponent<Renderer>().material.mainTexture.name);
@@ -56,7 +48,7 @@ public class CreatureTests
 	[Fact]
 	public void BoxesGetARandomMaterialAndGoWhenTheyLeaveTheLevel()
 	{
-		Level();
+		Play.Level(2);
 		var seen = new HashSet<string>();
 		for (int seed = 0; seed < 10; seed++)
 		{

@@ -8,9 +8,7 @@ public class EffectTests
 	[Fact]
 	public void EffectsAnimateAndRemoveThemselves()
 	{
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetFloat("totalGameTimePassed", 0f);
-		Play.Load("level_2");
+		Play.Level(2);
 		var fader = Play.Find("StartFader");
 		Play.Wait(0.5f);
 		Assert.InRange(fader.GetComponent<Renderer>().material.color.a, 0.4f, 0.6f);
@@ -32,7 +30,7 @@ public class EffectTests
 		Assert.True(offsets.Distinct().Count() > 4);
 
 		Play.PlaceBomb(4.8f, 2.5f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(0.3f);
 		Assert.NotNull(Play.Find("Explosion(Clone)"));
 		var death = Play.Find("DeathSfx(Clone)");

@@ -4,21 +4,12 @@ using Xunit;
 
 public class LevelTests
 {
-	static void Level(int number)
-	{
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("soundEnabled", 1);
-		PlayerPrefs.SetFloat("totalGameTimePassed", 0f);
-		Play.Load("level_" + number);
-		Play.Wait(0.1f);
-	}
-
 	static GameObject[] Bombs() => Engine.Objects.Where(g => g.name == "sceneBomb").ToArray();
 
 	[Fact]
 	public void BombsArePlacedNudgedAndDraggedAgain()
 	{
-		Level(2);
+		Play.Level(2);
 		Play.PlaceBomb(-1.8f, 0f);
 		var first = Bombs().Single();
 		Assert.Equal(-1.8f, first.transform.position.x, 3);
@@ -48,9 +39,9 @@ public class LevelTests
 	[Fact]
 	public void DetonatingNextToEveryMonsterWinsTheMedal()
 	{
-		Level(3);
+		Play.Level(3);
 		Play.PlaceBomb(-1.8f, 0f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(1f);
 		Assert.False(Play.Find("TntCrate"));
 		Play.Wait(8f);
@@ -71,10 +62,10 @@ public class LevelTests
 	[Fact]
 	public void UsingMoreBombsThanAllowedWinsWithoutMedal()
 	{
-		Level(4);
+		Play.Level(4);
 		Play.PlaceBomb(-1.8f, 0f);
 		Play.PlaceBomb(-8f, 3f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(9f);
 		Assert.Contains("Sorry, no medal :(", Play.Log);
 		Assert.Equal(0, PlayerPrefs.GetInt("MedalForLevel_4"));
@@ -85,9 +76,9 @@ public class LevelTests
 	[Fact]
 	public void LosingAGoodguyEndsTheLevelAndReloadsIt()
 	{
-		Level(5);
+		Play.Level(5);
 		Play.PlaceBomb(6f, 4f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(0.05f);
 		Assert.Equal("alarmed", Play.Find("Goodguy").GetComponent<Renderer>().material.mainTexture.name);
 		Play.Wait(4f);
@@ -101,18 +92,18 @@ public class LevelTests
 	[Fact]
 	public void SpendingEveryBombWithMonstersLeftLoses()
 	{
-		Level(5);
+		Play.Level(5);
 		Play.PlaceBomb(-8f, 3f);
 		Play.PlaceBomb(-8f, 3f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(0.5f);
 		Assert.Contains("2 - 2 - (fast lose) You ran out of bomb. GAME OVER...", Play.Log);
 		Assert.Equal("Oops, You ran out of bombs!", Play.Text("loseText"));
 
-		Level(5);
+		Play.Level(5);
 		Play.PlaceBomb(4.5f, -3f);
 		Play.PlaceBomb(4.5f, -3f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(11f);
 		Assert.DoesNotContain("You ran out of bomb. GAME OVER...", Play.Log);
 		Play.Wait(1.5f);
@@ -123,9 +114,9 @@ public class LevelTests
 	[Fact]
 	public void OneBombLeftAfterTheCountdownLetsThePlayerTryAgain()
 	{
-		Level(6);
+		Play.Level(6);
 		Play.PlaceBomb(4.5f, -3f);
-		Play.Tap(8f, -3.8f);
+		Play.Detonate();
 		Play.Wait(12.5f);
 		Assert.Contains("1 bomb left. Try AGAIN...", Play.Log);
 		Assert.False(Play.Find("checkerBoard").activeSelf);
@@ -134,7 +125,7 @@ public class LevelTests
 
 	static void Win(int level)
 	{
-		Level(level);
+		Play.Level(level);
 		WinLevelPlane.canAnimateWinScreen = true;
 		Play.Wait(1f);
 	}
@@ -176,7 +167,7 @@ public class LevelTests
 	[Fact]
 	public void HudPausesSwitchesSoundAndLeaves()
 	{
-		Level(9);
+		Play.Level(9);
 		var sidebar = Play.Find("Sidebar").transform;
 		Play.Tap(-7.35f, 4.8f);
 		Play.Wait(0.5f);
@@ -218,13 +209,13 @@ public class LevelTests
 	public void SidebarStartFollowsTheScreenAspect()
 	{
 		Program.Command("screen 1024 768");
-		Level(9);
+		Play.Level(9);
 		float narrow = Play.Find("Sidebar").transform.position.x;
 		Program.Command("screen 1280 800");
-		Level(9);
+		Play.Level(9);
 		float sixteenByTen = Play.Find("Sidebar").transform.position.x;
 		Program.Command("screen 1280 720");
-		Level(9);
+		Play.Level(9);
 		float wide = Play.Find("Sidebar").transform.position.x;
 		Program.Command("screen 1280 768");
 		Assert.Equal(-8.35f + 1f + (1.67f - 1024f / 768f) * 4.3f, narrow, 3);
@@ -235,10 +226,10 @@ public class LevelTests
 	[Fact]
 	public void ObjectivesShowTheLevelAndTheBombsForTheMedal()
 	{
-		Level(12);
+		Play.Level(12);
 		Assert.Equal("12", Play.Text("LevelNumber"));
 		Assert.Equal("1", Play.Text("BombsForMedal"));
-		Level(4);
+		Play.Level(4);
 		Assert.Equal("4", Play.Text("LevelNumber"));
 	}
 
@@ -257,7 +248,7 @@ public class LevelTests
 	[Fact]
 	public void LevelCreatureFliesAcrossAndExplodesWhenTapped()
 	{
-		Level(7);
+		Play.Level(7);
 		Play.Wait(4.5f);
 		Assert.Null(Engine.Objects.FirstOrDefault(g => g.name.StartsWith("NPC-")));
 		var fly = AwaitCreature();
@@ -273,7 +264,7 @@ public class LevelTests
 		var bands = new[] { (3, "Crow"), (13, "Fly"), (18, "Crow"), (23, "Candy"), (28, "Alien") };
 		foreach (var (level, kind) in bands)
 		{
-			Level(level);
+			Play.Level(level);
 			var creature = AwaitCreature();
 			Assert.Equal("NPC-" + kind, creature.name);
 			Assert.Equal(kind, creature.GetComponent<Renderer>().material.mainTexture.name);
@@ -285,7 +276,7 @@ public class LevelTests
 	[Fact]
 	public void TutorialPointsAtTheBombButtonUntilABombIsPlaced()
 	{
-		Level(1);
+		Play.Level(1);
 		var finger = Play.Find("finger").transform;
 		float start = finger.position.x;
 		Play.Wait(1f);

@@ -20,6 +20,15 @@ static class Play
 		Engine.LoadScene(scene);
 	}
 
+	public static void Level(int number)
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("soundEnabled", 1);
+		PlayerPrefs.SetFloat("totalGameTimePassed", 0f);
+		Load("level_" + number);
+		Wait(0.1f);
+	}
+
 	public static void Wait(float seconds) => Program.Command("wait " + seconds);
 
 	public static void Press(float x, float z)
@@ -48,6 +57,8 @@ static class Play
 		Move(x, z - 1.3f);
 		Release();
 	}
+
+	public static void Detonate() => Tap(8f, -3.8f);
 
 	public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name);
 	public static string Text(string name) => Find(name).GetComponent<TextMesh>().text;
