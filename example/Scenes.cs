@@ -74,8 +74,9 @@ public static class Scenes
 		for (int i = 0; i < 5; i++)
 		{
 			int level = 5 * (episode - 1) + i + 1;
-			var button = Box("__button_" + level, -6f + 3f * i, 1f, 0f, 2f, 0.1f, 2f);
-			button.AddComponent<FixButtonPositionOnAllResolutions>();
+			var button = Box("__button_" + level, -8f + 4f * i, 1f, 0f, 2f, 0.1f, 2f);
+			if (i != 2)
+				button.AddComponent<FixButtonPositionOnAllResolutions>();
 			var state = button.AddComponent<ButtonStateSelector>();
 			state.buttonIndex = level;
 			state.buttonTapObject = button;

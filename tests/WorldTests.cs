@@ -148,7 +148,7 @@ public class WorldTests
 		Play.Wait(0.1f);
 		float left = Play.Find("__button_1").transform.position.x, right = Play.Find("__button_5").transform.position.x;
 		Program.Command("screen 1280 768");
-		Assert.Equal(-6f - (1920f / 1080f - 1.67f) * 3.4f, left, 3);
-		Assert.Equal(6f + (1920f / 1080f - 1.67f) * 3.4f, right, 3);
+		Assert.Equal(-8f - (1920f / 1080f - 1.67f) * 3.4f, left, 3);
+		Assert.Equal(8f + (1920f / 1080f - 1.67f) * 3.4f, right, 3);
 	}
 }
