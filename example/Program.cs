@@ -24,6 +24,12 @@ public static class Program
 		if (words.Length == 0)
 			return;
 		var numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f).ToArray();
+		int needed = words[0] == "wait" ? 1 : words[0] == "press" || words[0] == "move" || words[0] == "tap" || words[0] == "screen" ? 2 : 0;
+		if (numbers.Length < needed || words[0] == "key" && !Enum.GetNames<KeyCode>().Skip(1).Contains(words.ElementAtOrDefault(1), StringComparer.OrdinalIgnoreCase))
+		{
+			Usage();
+			return;
+		}
 		switch (words[0])
 		{
 		case "press":
@@ -72,10 +78,12 @@ public static class Program
 			Look();
 			break;
 		default:
-			Console.WriteLine("commands: press X Y, move X Y, release, tap X Y, key K, wait S, background, foreground, screen W H, look");
+			Usage();
 			break;
 		}
 	}
+
+	static void Usage() => Console.WriteLine("commands: press X Y, move X Y, release, tap X Y, key K, wait S, background, foreground, screen W H, look");
 
 	static void Look()
 	{
@@ -86,8 +94,18 @@ public static class Program
 			if (p.x < 0f || p.x > Screen.width || p.y < 0f || p.y > Screen.height || renderer == null || !renderer.enabled)
 				continue;
 			var text = go.GetComponent<TextMesh>();
-			var material = renderer.material.mainTexture != null ? renderer.material.mainTexture.name : renderer.material.name;
-			Console.WriteLine($"{go.name} at {p.x:0} {p.y:0}{(material != null ? " [" + material + "]" : "")}{(text != null ? " \"" + text.text + "\"" : "")}");
+			var m = renderer.material;
+			var material = m.mainTexture != null ? m.mainTexture.name : m.name;
+			var c = m.color;
+			var turn = go.transform.rotation.eulerAngles.y;
+			var scale = go.transform.lossyScale;
+			Console.WriteLine($"{go.name} at {p.x:0} {p.y:0}{(material != null ? " [" + material + "]" : "")}{(text != null ? " \"" + text.text + "\"" : "")}"
+				+ (c.r != 1f || c.g != 1f || c.b != 1f || c.a != 1f ? " colour " + Numbers(c.r, c.g, c.b, c.a) : "")
+				+ (turn != 0f ? " turned " + Numbers(turn) : "")
+				+ (scale.x != 1f || scale.y != 1f || scale.z != 1f ? " scale " + Numbers(scale.x, scale.y, scale.z) : "")
+				+ (m.mainTextureScale.x != 1f || m.mainTextureScale.y != 1f ? " tile " + Numbers(m.mainTextureOffset.x, m.mainTextureOffset.y) : ""));
 		}
 	}
+
+	static string Numbers(params float[] values) => string.Join(" ", values.Select(v => v.ToString("0.##", CultureInfo.InvariantCulture)));
 }

@@ -268,6 +268,7 @@ public static class Scenes
 	static GameObject Particles(string name)
 	{
 		var particles = Prefab(name);
+		particles.AddComponent<Renderer>();
 		particles.AddComponent<ParticleDestroyer>();
 		return particles;
 	}

@@ -195,8 +195,11 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			if (clip)
-				playingUntil = Time.time + clip.length;
+			if (!clip)
+				return;
+			playingUntil = Time.time + clip.length;
+			if (AudioListener.volume > 0f)
+				Engine.Log("sound " + clip.name);
 		}
 	}
 
