@@ -48,6 +48,10 @@ public class BombScript : MonoBehaviour
 		{
 			bombMovemnt();
 		}
+		if (Input.GetKeyUp(KeyCode.B))
+		{
+			canExploade = true;
+		}
 		// On mouse release the bomb is fixed if its spot is free; otherwise placeFree nudges it
 		// once. Because canBombMove becomes false, the player cannot drag it again.
 		if (!Input.GetMouseButton(0) && !finalPlacement)
@@ -60,6 +64,7 @@ public class BombScript : MonoBehaviour
 			else
 			{
 				placeFree();
+				finalPlacement = true;
 			}
 		}
 	}
@@ -143,9 +148,9 @@ public class BombScript : MonoBehaviour
 			// spot.
 			checkFree();
 		}
-		// Detonates when the flag is set or when B is released. The bomb then destroys itself, so
-		// this happens only once.
-		if (!canExploade && !Input.GetKeyUp(KeyCode.B))
+		// Detonates when the flag is set, by the detonator or by releasing B. The bomb then
+		// destroys itself, so this happens only once.
+		if (!canExploade)
 		{
 			return;
 		}

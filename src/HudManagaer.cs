@@ -110,8 +110,8 @@ public class HudManagaer : MonoBehaviour {
 
     public virtual void OnApplicationPause(bool _pauseStatus) {
         // Only going to background is handled; returning does nothing, and an already paused game
-        // is unpaused here.
-        if (_pauseStatus) {
+        // stays paused.
+        if (_pauseStatus && currentPage == Page.PLAY) {
             print ("paused");
             switch (currentPage) {
             case Page.PLAY:

@@ -208,7 +208,7 @@ public class MainMover : MonoBehaviour
 				sliding = true;
 				// The jump is chosen so the target lands near the next multiple of 9: a drag of
 				// 0.5 from previousX gets 8 more units, a drag of 8.5 gets 0, and the pattern
-				// repeats for 9 to 18. Drags over 18 keep the previous jumpOffset.
+				// repeats every 9 units.
 				if (Mathf.Abs(transform.position.x - previousX) > 0 && Mathf.Abs(transform.position.x - previousX) <= 1)
 				{
 					jumpOffset = 8;
@@ -317,6 +317,7 @@ public class MainMover : MonoBehaviour
 																					}
 																					else
 																					{
+																						jumpOffset = 8 - ((int)Mathf.Ceil(Mathf.Abs(transform.position.x - previousX)) - 1) % 9;
 																					}
 																				}
 																			}
@@ -374,8 +375,9 @@ public class MainMover : MonoBehaviour
 				yield return null;
 			}
 			// Only a finished slide records previousX and clears the lock; without checkPlacement,
-			// canSlide would stay false and dragging would stop working.
-			if (transform.position.x == Mathf.Ceil(_myPos + _jumpOffset))
+			// canSlide would stay false and dragging would stop working. Update keeps x within 0
+			// and -54, so the target is compared within those ends.
+			if (transform.position.x == Mathf.Clamp(Mathf.Ceil(_myPos + _jumpOffset), -54, 0))
 			{
 				touchDeltaPosition = 0;
 				previousX = transform.position.x;
@@ -397,7 +399,7 @@ public class MainMover : MonoBehaviour
 				transform.position = pos;
 				yield return null;
 			}
-			if (transform.position.x == Mathf.Floor(_myPos - _jumpOffset))
+			if (transform.position.x == Mathf.Clamp(Mathf.Floor(_myPos - _jumpOffset), -54, 0))
 			{
 				touchDeltaPosition = 0;
 				previousX = transform.position.x;
@@ -421,11 +423,11 @@ public class MainMover : MonoBehaviour
 		else
 		{
 			int val = default(int);
-			// An x one unit off a panel is moved one unit further in the same direction, for
-			// example -10 becomes -11; any other x falls back to val 0.
+			// An x one unit left of a panel is moved onto it, for example -10 becomes -9; any
+			// other x falls back to val 0.
 			if ((transform.position.x + 1) % 9 == 0)
 			{
-				val = (int)(transform.position.x - 1);
+				val = (int)(transform.position.x + 1);
 			}
 			else
 			{

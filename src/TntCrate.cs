@@ -21,16 +21,16 @@ public class TntCrate : MonoBehaviour {
         if (gameObject.GetComponent<Rigidbody>().velocity.magnitude > 0.1f) {
             isFixed = false;
         }
-        // hasExploded is set only after the delay, so every frame until then starts another
-        // routine; pressing T fires one regardless of state.
+        // The routine sets hasExploded at once, so only one starts; pressing T fires one
+        // regardless of state.
         if ((!hasExploded && !isFixed) || Input.GetKeyUp("t")) {
             StartCoroutine(explosionRoutine());
         }
     }
 
     public virtual IEnumerator explosionRoutine() {
-        yield return new WaitForSeconds(explodeDelay);
         hasExploded = true;
+        yield return new WaitForSeconds(explodeDelay);
         explosionPos = transform.position;
         // Bodies inside the radius get an impulse that fades with distance, with 2 as the upward
         // modifier.

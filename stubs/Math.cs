@@ -81,6 +81,7 @@ namespace UnityEngine
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
+		public static float Clamp(float f, float min, float max) => f < min ? min : f > max ? max : f;
 		public static float Clamp01(float t) => t < 0f ? 0f : t > 1f ? 1f : t;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 

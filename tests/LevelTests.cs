@@ -34,6 +34,14 @@ public class LevelTests
 		Play.Release();
 		Assert.Equal(2f, first.transform.position.x, 3);
 		Assert.Equal(4f, first.transform.position.z, 3);
+
+		Play.Level(2);
+		Play.PlaceBomb(-1.2f, -1.8f);
+		Play.Wait(0.5f);
+		var nudged = Bombs().Single();
+		Assert.Equal(-3.5f, nudged.transform.position.x, 3);
+		Assert.Equal(-0.6f, nudged.transform.position.z, 3);
+		Assert.Equal(0f, nudged.GetComponent<Renderer>().material.color.g);
 	}
 
 	[Fact]
@@ -57,6 +65,14 @@ public class LevelTests
 		Assert.False(Play.Find("Sidebar").activeSelf);
 		Play.Wait(5f);
 		Assert.False(particles);
+
+		Play.Level(3);
+		Play.PlaceBomb(-1.8f, 0f);
+		Program.Command("key p");
+		Program.Command("key b");
+		Program.Command("key p");
+		Play.Wait(0.1f);
+		Assert.Empty(Bombs());
 	}
 
 	[Fact]
@@ -194,6 +210,10 @@ public class LevelTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("paused", Play.Log);
 		Play.Wait(0.5f);
+		Program.Command("background");
+		Play.Wait(0.5f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(-4.7f, sidebar.position.x, 0.01f);
 
 		Play.Tap(-7.2f, 2f);
 		Play.Wait(0.1f);

@@ -94,6 +94,26 @@ public class WorldTests
 		}
 		Assert.Equal(-18f, strip.position.x);
 		Assert.Equal("Level 3", Play.Text("LevelTitle"));
+
+		Program.Command("screen 2560 1080");
+		Play.Load("WorldSelection");
+		strip = Play.Find("Strip").transform;
+		foreach (var (x, title) in new[] { (-27f, "Level 4"), (-54f, "Coming Soon...") })
+		{
+			Play.Press(13.5f, 0f);
+			Play.Move(0f, 0f);
+			Play.Move(-13.5f, 0f);
+			Play.Release();
+			Play.Wait(0.5f);
+			Assert.Equal(x, strip.position.x);
+			Assert.Equal(title, Play.Text("LevelTitle"));
+		}
+		Play.Press(-3f, 0f);
+		Play.Move(2f, 0f);
+		Play.Release();
+		Play.Wait(0.5f);
+		Program.Command("screen 1280 768");
+		Assert.Equal(-45f, strip.position.x);
 	}
 
 	[Fact]
